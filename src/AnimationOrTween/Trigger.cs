@@ -1,0 +1,26 @@
+using UnityEngine;
+
+
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Input events that can start playing an animation or tween.
+	/// </summary>
+	public enum Trigger
+	{
+		OnClick,
+		OnHover,
+		OnPress,
+		OnHoverTrue,
+		OnHoverFalse,
+		OnPressTrue,
+		OnPressFalse,
+		OnActivate,
+		OnActivateTrue,
+		OnActivateFalse,
+		OnDoubleClick,
+		OnSelect,
+		OnSelectTrue,
+		OnSelectFalse,
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Handler type for events that take no arguments and return nothing.
+/// </summary>
+public delegate void EmptyEventHandler();
