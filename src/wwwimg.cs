@@ -8,7 +8,7 @@ using System.Collections;
 public class wwwimg : MonoBehaviour {
 	
 	
-	string url = "http://upload.wikimedia.org/wikipedia/commons/d/db/Patern_test.jpg";
+	public string url = "http://upload.wikimedia.org/wikipedia/commons/d/db/Patern_test.jpg";
 	
 	
 	IEnumerator go () {
@@ -47,5 +47,6 @@ public class wwwimg : MonoBehaviour {
 	} 
 	
 	void OnClick () {
+		StartCoroutine(go());
 	}
 }
