@@ -96,10 +96,10 @@ public static class Player
 	{
 		Build(resources);
 		string line;
-		while (!Application.quitRequested && (line = input.ReadLine()) != null && line.Trim() != "quit")
+		while (!Application.quitRequested && (line = input.ReadLine()?.Trim()) != null && line != "quit")
 		{
-			if (line.Trim().Length == 0) continue;
-			try { Command(line.Trim()); }
+			if (line.Length == 0) continue;
+			try { Command(line); }
 			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
 			Object.EndFrame();
 		}
@@ -120,7 +120,7 @@ public static class Player
 			if (row[0] == ' ') go.transform.parent = root.transform;
 			else root = go;
 			foreach (string type in words.Skip(1))
-				go.AddComponent(typeof(GameObject).Assembly.GetType("UnityEngine." + type) ?? typeof(UIWidget).Assembly.GetType(type) ?? typeof(foundation).Assembly.GetType(type));
+				go.AddComponent(typeof(GameObject).Assembly.GetType("UnityEngine." + type) ?? typeof(GameObject).Assembly.GetType(type) ?? typeof(foundation).Assembly.GetType(type));
 		}
 		foreach (string[] s in settings) Set(s[0], s[1], s[2]);
 		GameObject.Find("Camera").transform.position = new Vector3(0, 0, -10);
@@ -129,10 +129,11 @@ public static class Player
 		Object.EndFrame();
 	}
 
-	/// <summary>Update on every script; the caller ends the frame.</summary>
+	/// <summary>Update on every script, then the end of the frame.</summary>
 	static void Frame()
 	{
 		foreach (GameObject go in Object.FindObjectsOfType<GameObject>()) go.SendMessage("Update");
+		Object.EndFrame();
 	}
 
 	static void Command(string line)
@@ -162,11 +163,7 @@ public static class Player
 				try { Frame(); } finally { Input.mouseHeld = false; }
 				break;
 			case "wait":
-				for (int i = (int)Math.Round(double.Parse(w[1], CultureInfo.InvariantCulture) / Step); i > 0; i--)
-				{
-					Frame();
-					Object.EndFrame();
-				}
+				for (int i = (int)Math.Round(double.Parse(w[1], CultureInfo.InvariantCulture) / Step); i > 0; i--) Frame();
 				break;
 			case "set":
 				string[] fieldValue = rest.Split(' ', 2);
@@ -194,8 +191,8 @@ public static class Player
 		return go;
 	}
 
-	/// <summary>Sets a public field of a component of the object; a field that holds an object or
-	/// a component takes the object of that name, as the inspector does.</summary>
+	/// <summary>Sets a public field of a component of the object; a field that holds a component
+	/// takes that of the object of that name, as the inspector does.</summary>
 	static void Set(string path, string field, string value)
 	{
 		foreach (Component c in Find(path).GetComponents<Component>())
@@ -203,7 +200,6 @@ public static class Player
 			FieldInfo f = c.GetType().GetField(field);
 			if (f == null) continue;
 			f.SetValue(c, typeof(Component).IsAssignableFrom(f.FieldType) ? Find(value).GetComponent(f.FieldType)
-				: f.FieldType == typeof(GameObject) ? Find(value)
 				: Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
 			return;
 		}

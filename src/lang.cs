@@ -1,4 +1,3 @@
-
 /// <summary>
 /// The interface texts.
 /// </summary>
