@@ -25,9 +25,8 @@ public class wwwimg : MonoBehaviour {
 			int w = ww.width;
 			int h = ww.height;
 			ww.width = 400;
-			// Integer division: a 400 by 300 picture gives w/h as 1 and a height of 300, and a
-			// picture taller than it is wide makes w/h zero and throws.
-			ww.height = 300/(w/h);
+			// Scaled to a width of 400, keeping the picture's proportions.
+			ww.height = 400*h/w;
 		}
 		else
 			Debug.Log("WWW Error: "+ www.error);

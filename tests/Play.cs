@@ -36,4 +36,11 @@ static class Play
 		File.WriteAllText(Path.Combine(dir, "config.txt"), config);
 		return dir;
 	}
+
+	/// <summary>Writes a PNG's signature and header, which is all the stand-in reads of it.</summary>
+	public static void Picture(string file, int width, int height)
+	{
+		byte[] png = { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R', 0, 0, (byte)(width >> 8), (byte)width, 0, 0, (byte)(height >> 8), (byte)height };
+		File.WriteAllBytes(file, png);
+	}
 }
