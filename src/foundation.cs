@@ -318,12 +318,12 @@ public class foundation
 		html = html.Replace ("\r\n\r\n", "\r\n");
 		html = html.Replace ("\r\n\r\n", "\r\n");
 		
-		html = html.Replace (" \r\n", "");
-		html = html.Replace ("\r\n ", "");
+		html = html.Replace (" \r\n", "\r\n");
+		html = html.Replace ("\r\n ", "\r\n");
 		
-		html = html.Replace ("\t\r\n", "");
-		html = html.Replace ("\r\n\t", "");
-		html = html.Replace ("\r\n \r\n", "\r\n");
+		html = html.Replace ("\t\r\n", "\r\n");
+		html = html.Replace ("\r\n\t", "\r\n");
+		html = html.Replace ("\r\n\r\n", "\r\n");
 		
 		
 		Transform ss=GameObject.Find ("sv2").transform;
@@ -382,12 +382,10 @@ public class foundation
 				UIWidget uw = clone.GetComponent<UIWidget>();
 				int cur_w = uw.width;
 				int cur_h = uw.height;
-				// cur_w/cur_h is integer division. An image taller than it is wide gives 0 and
-				// throws DivideByZeroException, which is swallowed, so the width stays 400 and the
-				// height keeps its pixel-perfect value.
+				// The picture is scaled to a width of 400, keeping its proportions.
 				try{
 					clone.GetComponent<UIWidget>().width=400;
-					clone.GetComponent<UIWidget>().height= 300/ (cur_w/cur_h);
+					clone.GetComponent<UIWidget>().height= 400*cur_h/cur_w;
 				}catch (Exception){
 				}
 				Debug.Log ("!!!!!!!!!!!!!SCROLL:"+cur_pos);

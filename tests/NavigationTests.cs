@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 public class NavigationTests
@@ -54,6 +55,12 @@ public class NavigationTests
 		Assert.Equal(5, page.Split("(Clone)").Length - 1);
 		Assert.Contains("Animation 2to3", o);
 		Assert.Contains("back_but_mode=2", o);
+		string resources = Play.Resources("blue;Recipes");
+		File.WriteAllText(Path.Combine(resources, "01", "01.html"), "<p>Whisk two eggs \r\n\tand milk.</p>\r\n<img src=\"img/01.png\">");
+		Play.Picture(Path.Combine(resources, "01", "img", "01.png"), 300, 400);
+		page = Play.Run("click my_grid/0\nclick my_grid2/0\nshow sv3\n", null, resources);
+		Assert.Contains("UILabel \"Whisk two eggs\r\\nand milk.\"", page);
+		Assert.Contains("UI2DSprite 01/img/01 400x533", page);
 	}
 
 	[Fact]
