@@ -70,7 +70,7 @@ public class foundation
 			_color2 = new Color(1f, 1f, 1f, 1f);
 			break;
 		case "original_grey":
-			_color = new Color(0.93f, 0.93f, 0.93f, 93f);
+			_color = new Color(0.93f, 0.93f, 0.93f, 1f);
 			_color2 = new Color(0f, 0f, 0f, 1f);
 			break;
 		case "original_darkgrey":
@@ -583,9 +583,7 @@ public class foundation
 
 					NGUITools.AddChild(my_grid2,go);
 
-					// GetChild(j) counts every item, skipped ones included. After a malformed item
-					// it no longer points at the row just added.
-					Transform child = my_grid2.gameObject.transform.GetChild(j);
+					Transform child = my_grid2.gameObject.transform.GetChild(my_grid2.transform.childCount-1);
 					Transform t = child.gameObject.transform.GetChild(2);
 					Transform t2 = child.gameObject.transform.GetChild(3);
 					
@@ -599,10 +597,10 @@ public class foundation
 					if(num>9){str1+=num;}else str1="0"+num;
 					
 					string str2=str+"/img/";
-					if(j<9){
-						str2+="0"+(num+1);
+					if(num<10){
+						str2+="0"+num;
 					}else {
-						str2+=(num+1);
+						str2+=num;
 					}
 					
 					t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
