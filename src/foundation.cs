@@ -596,12 +596,7 @@ public class foundation
 					string str1="";
 					if(num>9){str1+=num;}else str1="0"+num;
 					
-					string str2=str+"/img/";
-					if(num<10){
-						str2+="0"+num;
-					}else {
-						str2+=num;
-					}
+					string str2=str+"/img/"+str1;
 					
 					t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
 					child.GetComponent<but>().but_num=num;
