@@ -9,9 +9,9 @@ public class wheel_script : MonoBehaviour {
 	GameObject wheel2;
 	float last_plus;
 	int sec;
-	GameObject timer_bar1;
-	GameObject timer_bar2;
-	GameObject timer_bar3;
+	GameObject timer_text1;
+	GameObject timer_text2;
+	GameObject timer_text3;
 	float _time;
 	int time_back;
 	public float _sec;
@@ -20,17 +20,14 @@ public class wheel_script : MonoBehaviour {
 	public UILabel l_tim;
 	public float part_time;
 	
-	Vector3 mousePosition;
-	Vector3 direction;
-	float distanceFromObject;
 	Ray ray;
 	RaycastHit hit;
 	
 	void Start () {
 		wheel2 = GameObject.Find("wheel2");
-		timer_bar1 = GameObject.Find("timer_text1");
-		timer_bar2 = GameObject.Find("timer_text2");
-		timer_bar3 = GameObject.Find("timer_text3");
+		timer_text1 = GameObject.Find("timer_text1");
+		timer_text2 = GameObject.Find("timer_text2");
+		timer_text3 = GameObject.Find("timer_text3");
 	}
 	
 	void Update () {
@@ -75,17 +72,17 @@ public class wheel_script : MonoBehaviour {
 			sec = sec%60;
 			min= min%60;
 			
-			string ins_t = (hor<=9?"0"+hor.ToString():hor.ToString())+":"+(min<=9?"0"+min.ToString():min.ToString())+":"+(sec<=9?"0"+sec.ToString():sec.ToString());
+			string time_text = (hor<=9?"0"+hor.ToString():hor.ToString())+":"+(min<=9?"0"+min.ToString():min.ToString())+":"+(sec<=9?"0"+sec.ToString():sec.ToString());
 			
-			timer_bar1.GetComponent<UILabel>().text = hor<=9?"0"+hor.ToString():hor.ToString();
-			timer_bar2.GetComponent<UILabel>().text = min<=9?"0"+min.ToString():min.ToString();
-			timer_bar3.GetComponent<UILabel>().text = sec<=9?"0"+sec.ToString():sec.ToString();
+			timer_text1.GetComponent<UILabel>().text = hor<=9?"0"+hor.ToString():hor.ToString();
+			timer_text2.GetComponent<UILabel>().text = min<=9?"0"+min.ToString():min.ToString();
+			timer_text3.GetComponent<UILabel>().text = sec<=9?"0"+sec.ToString():sec.ToString();
 			
-			timer_bar1.GetComponent<UIInput>().value=hor<=9?"0"+hor.ToString():hor.ToString();
-			timer_bar2.GetComponent<UIInput>().value=min<=9?"0"+min.ToString():min.ToString();
-			timer_bar3.GetComponent<UIInput>().value=sec<=9?"0"+sec.ToString():sec.ToString();
+			timer_text1.GetComponent<UIInput>().value=hor<=9?"0"+hor.ToString():hor.ToString();
+			timer_text2.GetComponent<UIInput>().value=min<=9?"0"+min.ToString():min.ToString();
+			timer_text3.GetComponent<UIInput>().value=sec<=9?"0"+sec.ToString():sec.ToString();
 			
-			l_tim.text=ins_t;
+			l_tim.text=time_text;
 		}
 		
 		if(Input.GetMouseButton(0) && !start)
@@ -93,7 +90,7 @@ public class wheel_script : MonoBehaviour {
 			Vector3 mousePosition = Input.mousePosition;
 			try
 			{
-				ray = (camera.ScreenPointToRay(Input.mousePosition));
+				ray = camera.ScreenPointToRay(Input.mousePosition);
 				// When the ray hits nothing, hit.collider is null and the next line throws; the
 				// empty catch below swallows that.
 				Physics.Raycast(ray, out hit);
@@ -104,7 +101,7 @@ public class wheel_script : MonoBehaviour {
 					float angle = Mathf.Atan2(objectPos.y - transform.position.y, objectPos.x - transform.position.x) * Mathf.Rad2Deg;
 					
 					
-					float angle_plus = angle+90; ///// MOUSE DETECTION ///////
+					float angle_plus = angle+90;
 					
 					// Atan2 gives -180 to 180, so angle_plus starts at -90 to 270; these steps
 					// fold it into 0 to 360, growing the other way round the dial.
@@ -122,15 +119,15 @@ public class wheel_script : MonoBehaviour {
 					
 					angle_plus =360-angle_plus;
 					
-					float _api = angle_plus-last_plus;
+					float turn = angle_plus-last_plus;
 					
 					// Jumps of 20 degrees or more are skipped so the 0/360 wrap and a new grip do
 					// not add time; last_plus still takes the new angle.
-					if(_api>-20f && _api<20f)
+					if(turn>-20f && turn<20f)
 					{
 						// Cubing keeps the drag direction and speeds up fast turns: 10 degrees
 						// adds 1000/70, about 14 seconds, while 2 degrees adds about 0.11.
-						_sec += _api*_api*_api/70f;
+						_sec += turn*turn*turn/70f;
 						if(_sec<0)
 							_sec = 0;
 						sec = (int)_sec-time_back;
@@ -140,15 +137,13 @@ public class wheel_script : MonoBehaviour {
 						sec = sec%60;
 						min= min%60;
 						
-						string ins_t = (hor<=9?"0"+hor.ToString():hor.ToString())+":"+(min<=9?"0"+min.ToString():min.ToString())+":"+(sec<=9?"0"+sec.ToString():sec.ToString());
+						timer_text1.GetComponent<UILabel>().text = hor<=9?"0"+hor.ToString():hor.ToString();
+						timer_text2.GetComponent<UILabel>().text = min<=9?"0"+min.ToString():min.ToString();
+						timer_text3.GetComponent<UILabel>().text = sec<=9?"0"+sec.ToString():sec.ToString();
 						
-						timer_bar1.GetComponent<UILabel>().text = hor<=9?"0"+hor.ToString():hor.ToString();
-						timer_bar2.GetComponent<UILabel>().text = min<=9?"0"+min.ToString():min.ToString();
-						timer_bar3.GetComponent<UILabel>().text = sec<=9?"0"+sec.ToString():sec.ToString();
-						
-						timer_bar1.GetComponent<UIInput>().value=hor<=9?"0"+hor.ToString():hor.ToString();
-						timer_bar2.GetComponent<UIInput>().value=min<=9?"0"+min.ToString():min.ToString();
-						timer_bar3.GetComponent<UIInput>().value=sec<=9?"0"+sec.ToString():sec.ToString();
+						timer_text1.GetComponent<UIInput>().value=hor<=9?"0"+hor.ToString():hor.ToString();
+						timer_text2.GetComponent<UIInput>().value=min<=9?"0"+min.ToString():min.ToString();
+						timer_text3.GetComponent<UIInput>().value=sec<=9?"0"+sec.ToString():sec.ToString();
 					}
 					last_plus = angle_plus;
 					transform.rotation = Quaternion.Euler(new Vector3(rot.x, rot.y,angle));
@@ -177,22 +172,22 @@ public class wheel_script : MonoBehaviour {
 			minint+=stint/60;
 			stint%=60;
 			stres = stint>9?stint.ToString():"0"+stint.ToString();
-			GameObject.Find("timer_text3").GetComponent<UIInput>().value = stres.ToString();
-			GameObject.Find("timer_text3").GetComponent<UILabel>().text = stres.ToString();
+			GameObject.Find("timer_text3").GetComponent<UIInput>().value = stres;
+			GameObject.Find("timer_text3").GetComponent<UILabel>().text = stres;
 			
 			horint+=minint/60;
 			minint%=60;
 			minres = minint>9?minint.ToString():"0"+minint.ToString();
-			GameObject.Find("timer_text2").GetComponent<UIInput>().value = minres.ToString();
-			GameObject.Find("timer_text2").GetComponent<UILabel>().text = minres.ToString();
+			GameObject.Find("timer_text2").GetComponent<UIInput>().value = minres;
+			GameObject.Find("timer_text2").GetComponent<UILabel>().text = minres;
 		}
 		if(minint>59)
 		{
 			horint+=minint/60;
 			minint%=60;
 			minres = minint>9?minint.ToString():"0"+minint.ToString();
-			GameObject.Find("timer_text2").GetComponent<UIInput>().value = minres.ToString();
-			GameObject.Find("timer_text2").GetComponent<UILabel>().text = minres.ToString();
+			GameObject.Find("timer_text2").GetComponent<UIInput>().value = minres;
+			GameObject.Find("timer_text2").GetComponent<UILabel>().text = minres;
 		}
 		// Hours stop at 99 so the hour field stays two digits.
 		if(horint>99)
@@ -200,8 +195,8 @@ public class wheel_script : MonoBehaviour {
 			horint = 99;
 		}
 		horres = horint>9?horint.ToString():"0"+horint.ToString();
-		GameObject.Find("timer_text1").GetComponent<UIInput>().value = horres.ToString();
-		GameObject.Find("timer_text1").GetComponent<UILabel>().text = horres.ToString();
+		GameObject.Find("timer_text1").GetComponent<UIInput>().value = horres;
+		GameObject.Find("timer_text1").GetComponent<UILabel>().text = horres;
 		
 		// One extra second is added, so the first whole second shown is the one entered.
 		_sec = horint*3600+minint*60+stint+1;

@@ -14,7 +14,7 @@ namespace AnimationOrTween
 	}
 	
 	/// <summary>
-	/// Determines what happens when the the tween is told to start playing while being disabled.
+	/// Determines what happens when the tween is told to start playing while being disabled.
 	/// </summary>
 	
 	public enum EnableCondition
