@@ -136,7 +136,6 @@ public class foundation
 		GameObject.Find("icon_support").GetComponent<UIWidget>().color=_color2;
 		
 		GameObject my_grid = GameObject.Find("my_grid");
-		go = GameObject.Find("but");
 		//
 		// LOAD CHAPTERS LIST
 		//
@@ -158,7 +157,7 @@ public class foundation
 				str2+=(i+1);
 			}
 			
-			child.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
+			child.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str2, typeof(Sprite)) as Sprite;
 			
 			child.GetComponent<but>().but_num=i+1;
 			child.GetComponent<but>().chapter=0;
@@ -221,7 +220,6 @@ public class foundation
 		// attributes. h2, h3 and img tags are kept because the render loop below looks for them.
 		html = html.Replace ("<strong>", "");
 		html = html.Replace ("</strong>", "");
-		html = html.Replace ("</span>", "");
 		html = html.Replace ("</span>", "");
 		html = html.Replace ("<i>", "");
 		html = html.Replace ("</i>", "");
@@ -326,9 +324,6 @@ public class foundation
 		html = html.Replace ("\r\n\r\n", "\r\n");
 		
 		
-		Transform ss=GameObject.Find ("sv2").transform;
-		int dx = 300;
-		
 		//
 		//set templates
 		//
@@ -369,23 +364,19 @@ public class foundation
 				GameObject  clone;
 				clone = (GameObject) UnityEngine.Object.Instantiate(img_e, new Vector3(1f, 1f, 0), Quaternion.identity);
 				
-				clone.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@src, typeof(Sprite)) as Sprite;
+				clone.GetComponent<UI2DSprite>().sprite2D = Resources.Load(src, typeof(Sprite)) as Sprite;
 				clone.GetComponent<UI2DSprite>().MakePixelPerfect();
 				clone.transform.parent = go2.transform;
 				clone.transform.localScale = new Vector3(1f, 1f, 1f);
 				
-				Vector4 vec4 = clone.GetComponent<UIWidget>().drawingDimensions;
 				int final_w=400;
-				float w= vec4.z;//width
-				float h= vec4.w*2;//height
-				int final_h = (int)(h*(final_w/w));
 				UIWidget uw = clone.GetComponent<UIWidget>();
 				int cur_w = uw.width;
 				int cur_h = uw.height;
 				// The picture is scaled to a width of 400, keeping its proportions.
 				try{
-					clone.GetComponent<UIWidget>().width=400;
-					clone.GetComponent<UIWidget>().height= 400*cur_h/cur_w;
+					uw.width=final_w;
+					uw.height= final_w*cur_h/cur_w;
 				}catch (Exception){
 				}
 				Debug.Log ("!!!!!!!!!!!!!SCROLL:"+cur_pos);
@@ -394,7 +385,6 @@ public class foundation
 				BoxCollider label_c = clone.GetComponent<BoxCollider>();
 				NGUITools.UpdateWidgetCollider(label_c, true);
 				cur_pos -= clone.GetComponent<UIWidget>().height+20;
-				ss=clone.transform;
 			} else if (parts [j].Length > 3) {
 				//
 				// TEXT
@@ -433,8 +423,6 @@ public class foundation
 		clone2.GetComponent<star_script>().num=num;
 		clone2.GetComponent<star_script>()._name=GameObject.Find ("title3").GetComponent<UILabel> ().text;
 		
-		GameObject go = GameObject.Find ("Camera");
-		
 		GameObject game = GameObject.Find ("ANI");
 		game.animation.Play ("2to3");
 		GameObject.Find ("rec").GetComponent<but_menu>().R=3;
@@ -451,8 +439,6 @@ public class foundation
 		
 		GameObject go;
 		
-		GameObject go2 = GameObject.Find ("a_but_back");
-
 		
 		string str="";
 		if(num>9){str+=num;}else str="0"+num;
@@ -514,15 +500,13 @@ public class foundation
 				str2+=(i+1);
 			}
 			
-			t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
+			t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str2, typeof(Sprite)) as Sprite;
 			child.GetComponent<but>().but_num=i+1;
 			child.GetComponent<but>().chapter=num;
 			t.GetComponent<UILabel>().text = lines[i];
 		}
-		lang x = new lang ();
 		my_grid2.GetComponent<UIGrid> ().Reposition ();
 		
-		GameObject go3 = GameObject.Find ("Camera");
 		GameObject game = GameObject.Find ("ANI");
 		game.animation.Play ("1to2");
 		GameObject.Find ("rec").GetComponent<but_menu> ().R = 2;
@@ -598,7 +582,7 @@ public class foundation
 					
 					string str2=str+"/img/"+str1;
 					
-					t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
+					t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str2, typeof(Sprite)) as Sprite;
 					child.GetComponent<but>().but_num=num;
 					child.GetComponent<but>().chapter=dir;
 					t.GetComponent<UILabel>().text = _it[0];
@@ -609,8 +593,6 @@ public class foundation
 	}
 	
 	public void back(){
-		GameObject cam = GameObject.Find ("Camera");
-
 		GameObject game = GameObject.Find ("ANI");
 		game.animation.Play ("3to2");
 		GameObject.Find ("Camera").GetComponent<cam_script>().back_but_mode=1;
