@@ -113,8 +113,8 @@ public class but_menu : MonoBehaviour
 
     public void showfav()
     {
-        UnityEngine.GameObject container = UnityEngine.GameObject.Find("my_grid2");
-        UnityEngine.GameObject mybut = UnityEngine.GameObject.Find("but2");
+        GameObject container = GameObject.Find("my_grid2");
+        GameObject mybut = GameObject.Find("but2");
         mybut.transform.GetChild(8).gameObject.transform.position = new Vector3(3.71f, 2.57f, 0);
         int k = container.transform.childCount;
         if (k > 0)
@@ -130,46 +130,45 @@ public class but_menu : MonoBehaviour
 
         if (PlayerPrefs.HasKey("favs"))
         {
-            string e = PlayerPrefs.GetString("favs");
+            string favs = PlayerPrefs.GetString("favs");
             // Stored format is entries split by ';', each "label|dir|num"; entries without exactly
             // three fields, including the empty one after a trailing ';', are skipped.
-            string[] dd = e.Split(';');
-            int y = dd.Length;
-            int a1 = 0;
-            for (int x = 0; x < y; x++)
+            string[] items = favs.Split(';');
+            int added = 0;
+            for (int x = 0; x < items.Length; x++)
             {
-                string qq = dd[x];                
-                string[] r = qq.Split('|');
-                if (r.Length == 3)
+                string item = items[x];                
+                string[] fields = item.Split('|');
+                if (fields.Length == 3)
                 {
                     NGUITools.AddChild(container, mybut);
-                    // a1 counts only added buttons, so it matches the new child's index after the
-                    // grid was emptied.
-                    Transform t = container.gameObject.transform.GetChild(a1);
+                    // added counts only the buttons added, so it matches the new child's index
+                    // after the grid was emptied.
+                    Transform t = container.gameObject.transform.GetChild(added);
                     // Toggling the collider off and on again re-registers the clone's collider.
                     t.collider.enabled = false; t.collider.enabled = true;
-                    Transform tt = t.gameObject.transform.GetChild(2);
-                    Transform ttt = t.gameObject.transform.GetChild(3);
+                    Transform label = t.gameObject.transform.GetChild(2);
+                    Transform picture = t.gameObject.transform.GetChild(3);
 
-                    rem_script bu = t.gameObject.transform.GetChild(8).gameObject.GetComponent<rem_script>();
-                    bu.dir = r[1]; bu.num = r[2];
+                    rem_script rem = t.gameObject.transform.GetChild(8).gameObject.GetComponent<rem_script>();
+                    rem.dir = fields[1]; rem.num = fields[2];
 
                     // Both fields must be integer text; anything else makes Convert throw and
                     // stops the rebuild partway.
-                    int ch = Convert.ToInt32(r[1]);
-                    int num = Convert.ToInt32(r[2]);                    
+                    int ch = Convert.ToInt32(fields[1]);
+                    int num = Convert.ToInt32(fields[2]);                    
                     // Pads single digits to two characters, e.g. dir 3 and num 12 load the
                     // resource "03/img/12".
                     string chapter_string = ch > 9 ? "" + ch : "0" + ch;
                     string numb_string = num > 9 ? "" + num : "0" + num;
                     string str = chapter_string + "/img/" + numb_string;
 
-                    ttt.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str, typeof(Sprite)) as Sprite;
+                    picture.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str, typeof(Sprite)) as Sprite;
 
                     t.GetComponent<but>().but_num = num;
                     t.GetComponent<but>().chapter = ch;
-                    tt.GetComponent<UILabel>().text = r[0];
-                    a1++;
+                    label.GetComponent<UILabel>().text = fields[0];
+                    added++;
                 }
             }
 

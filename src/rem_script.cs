@@ -19,7 +19,7 @@ public class rem_script : MonoBehaviour {
 		}
 		
 		string a=PlayerPrefs.GetString("favs");
-		string a2 = @"";
+		string a2 = "";
 		bool e=false;
 		if(a.Length > 0){
 			string[] b=a.Split(';');
@@ -57,18 +57,17 @@ public class rem_script : MonoBehaviour {
 		if(PlayerPrefs.HasKey("favs")){
 		string a=PlayerPrefs.GetString("favs");
 		string[] items=a.Split(';');
-		int _size=items.Length;
-		int ccc=0;
-		for (int j=0; j<_size; j++) {
+		int added=0;
+		for (int j=0; j<items.Length; j++) {
 			string item=items[j];
 			string[] _it=item.Split('|');
 			if(_it.Length==3){
 				
 				NGUITools.AddChild(my_grid2,go);
 
-				// ccc counts only the rows actually added, so malformed items do not shift the
+				// added counts only the rows actually added, so malformed items do not shift the
 				// child index.
-				Transform child = my_grid2.gameObject.transform.GetChild(ccc);
+				Transform child = my_grid2.gameObject.transform.GetChild(added);
 				child.collider.enabled=false;
 				child.collider.enabled=true;
 				Transform t = child.gameObject.transform.GetChild(2);
@@ -91,11 +90,11 @@ public class rem_script : MonoBehaviour {
 				
 				string str2=str+"/img/"+str1;
 				
-				t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(@str2, typeof(Sprite)) as Sprite;
+				t2.GetComponent<UI2DSprite>().sprite2D = Resources.Load(str2, typeof(Sprite)) as Sprite;
 				child.GetComponent<but>().but_num=num;
 				child.GetComponent<but>().chapter=dir;
 				t.GetComponent<UILabel>().text = _it[0];
-					ccc++;
+					added++;
 			}
 		}
 		my_grid2.GetComponent<UIGrid>().Reposition();
