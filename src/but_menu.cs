@@ -9,7 +9,6 @@ public class but_menu : MonoBehaviour
 
     void OnClick()
     {
-        bool g = true;
         Debug.Log("RRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRRR" + _type); 
         if (_type == "timer")
         {            
@@ -50,7 +49,7 @@ public class but_menu : MonoBehaviour
             }
             // Toggles the wheel's start flag after the branch has read it, so the branch chosen
             // matches the state before this click.
-            GameObject.Find("wheel").GetComponent<wheel_script>().start ^= g; 
+            GameObject.Find("wheel").GetComponent<wheel_script>().start ^= true; 
         }
 
         if (_type == "but_fav")
@@ -108,7 +107,7 @@ public class but_menu : MonoBehaviour
             GameObject.Find("rec").GetComponent<but_menu>().R = 1;
         }
         // Every button flips its own pressed flag on each click, whatever its type.
-        pressed  ^=  g;
+        pressed ^= true;
     }
 
     public void showfav()

@@ -6,11 +6,10 @@ public class timer_bar_script : MonoBehaviour {
 	/// panels.
 	/// </summary>
 	void f1(){
-		GameObject.
-			Find ("sv3").GetComponent<UIPanel> ().depth = 0;
+		GameObject.Find ("sv3").GetComponent<UIPanel> ().depth = 0;
 	}
 	
 	void f2(){
-		GameObject	.Find ("sv3").GetComponent<UIPanel> ().depth = 2;
+		GameObject.Find ("sv3").GetComponent<UIPanel> ().depth = 2;
 	}
 }
